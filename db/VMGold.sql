@@ -17,6 +17,57 @@ CREATE TABLE ApplicationSettings (
     IFAID INT
 );
 
+CREATE TABLE RiskProfile (
+    ProfID INT AUTO_INCREMENT PRIMARY KEY,
+    ProfMastID INT,
+    Type VARCHAR(50),
+    Conservative DECIMAL(18, 2),
+    Moderate DECIMAL(18, 2),
+    Aggresive DECIMAL(18, 2),
+    VeryAggresive DECIMAL(18, 2),
+    UserID INT
+);
+
+CREATE TABLE GoalRecomendation (
+    GoalRecoID INT AUTO_INCREMENT PRIMARY KEY,
+    GoalMastID INT,
+    FundType VARCHAR(50),
+    PerfBasis VARCHAR(50),
+    Conservative VARCHAR(50),
+    Moderate VARCHAR(50),
+    Aggresive VARCHAR(50),
+    VeryAggresive VARCHAR(50),
+    GoalFromYears INT,
+    GoalToYears INT,
+    UserID INT
+);
+
+CREATE TABLE WMDisclaimerSettings (
+    DiscType VARCHAR(4) PRIMARY KEY,
+    Disc TEXT
+);
+
+CREATE TABLE DataSubExpDetail (
+    DistID INT PRIMARY KEY,
+    ExpiDateCAMS DATETIME,
+    CreaBy INT,
+    CamsID VARCHAR(250),
+    KarvID VARCHAR(250),
+    KarvPass VARCHAR(250),
+    SundID VARCHAR(250),
+    SundPass VARCHAR(250),
+    FranID VARCHAR(250),
+    FranPass VARCHAR(250),
+    FranUserID VARCHAR(250),
+    FranUserPassword VARCHAR(250),
+    IsCorporat BOOL
+);
+
+CREATE TABLE SelfAUMRec (
+    IFAID INT PRIMARY KEY,
+    OTP INT
+);
+
 DELIMITER //
 
 CREATE PROCEDURE spApplicationSettingsGet(appID INT, userID INT, IFAID INT)
@@ -24,6 +75,13 @@ BEGIN
     SELECT s.SettID, s.SettMastID, s.SettValue, s.UserID, IFNULL(s.IFAID, IFAID) AS IFAID
     FROM ApplicationSettings s JOIN ApplicationSettingsMaster m ON m.SettMastID = s.SettMastID
     WHERE m.AppID = appID AND s.UserID = userID ORDER BY s.SettID;
+    SELECT * FROM RiskProfile r WHERE r.UserID = userID ORDER BY r.ProfID;
+    SELECT * FROM GoalRecomendation g WHERE g.UserID = userID ORDER BY g.GoalRecoID;
+    SELECT * FROM WMAdmin.AutoImportSettings a WHERE a.IFAID = IFAID;
+    SELECT * FROM WMDisclaimerSettings d ORDER BY d.DiscType;
+    SELECT * FROM DataSubExpDetail e WHERE e.DistID = IFAID;
+    SELECT e.DistID, e.ExpiDateCAMS FROM DataSubExpDetail e WHERE e.DistID = IFAID;
+    SELECT * FROM SelfAUMRec a WHERE a.IFAID = IFAID;
 END //
 
 CREATE PROCEDURE spApplicationSettingsSave(SettID INT, SettMastID INT, SettValue VARCHAR(1000), UserID INT, IFAID INT)
@@ -33,6 +91,49 @@ BEGIN
     ELSE
         UPDATE ApplicationSettings s SET s.SettValue = SettValue WHERE s.SettID = SettID;
     END IF;
+END //
+
+CREATE PROCEDURE spApplicationSettingsRiskProfileSave(ProfId INT, ProfMastId INT, Type VARCHAR(50), Conservative DECIMAL(18, 2),
+    Moderate DECIMAL(18, 2), Aggresive DECIMAL(18, 2), VeryAggresive DECIMAL(18, 2), UserID INT)
+BEGIN
+    IF IFNULL(ProfId, 0) = 0 THEN
+        INSERT INTO RiskProfile VALUES (NULL, ProfMastId, Type, Conservative, Moderate, Aggresive, VeryAggresive, UserID);
+    ELSE
+        UPDATE RiskProfile r SET r.ProfMastID = ProfMastId, r.Type = Type, r.Conservative = Conservative, r.Moderate = Moderate,
+            r.Aggresive = Aggresive, r.VeryAggresive = VeryAggresive, r.UserID = UserID WHERE r.ProfID = ProfId;
+    END IF;
+END //
+
+CREATE PROCEDURE spApplicationSettingsGoalRecomSave(GoalRecoId INT, GoalMastId INT, Type VARCHAR(50), PerfBasis VARCHAR(50),
+    Conservative VARCHAR(50), Moderate VARCHAR(50), Aggresive VARCHAR(50), VeryAggresive VARCHAR(50),
+    GoalFromYears INT, GoalToYears INT, UserID INT)
+BEGIN
+    IF IFNULL(GoalRecoId, 0) = 0 THEN
+        INSERT INTO GoalRecomendation VALUES (NULL, GoalMastId, Type, PerfBasis, Conservative, Moderate, Aggresive, VeryAggresive,
+            GoalFromYears, GoalToYears, UserID);
+    ELSE
+        UPDATE GoalRecomendation g SET g.GoalMastID = GoalMastId, g.FundType = Type, g.PerfBasis = PerfBasis, g.Conservative = Conservative,
+            g.Moderate = Moderate, g.Aggresive = Aggresive, g.VeryAggresive = VeryAggresive, g.GoalFromYears = GoalFromYears,
+            g.GoalToYears = GoalToYears, g.UserID = UserID WHERE g.GoalRecoID = GoalRecoId;
+    END IF;
+END //
+
+CREATE PROCEDURE spApplicationSettingsWMDisclaimer(DiscType VARCHAR(4), Disc TEXT)
+BEGIN
+    REPLACE INTO WMDisclaimerSettings VALUES (DiscType, Disc);
+END //
+
+CREATE PROCEDURE spInsertUpdateDataSubExpDetail(DistID INT, ExpiDateCAMS DATETIME, UserID INT, CamsID VARCHAR(250),
+    KarvID VARCHAR(250), KarvPass VARCHAR(250), SundID VARCHAR(250), SundPass VARCHAR(250), FranID VARCHAR(250),
+    FranPass VARCHAR(250), FranUserID VARCHAR(250), FrankUserPass VARCHAR(250), IsCorporat BOOL)
+BEGIN
+    REPLACE INTO DataSubExpDetail VALUES (DistID, ExpiDateCAMS, UserID, CamsID, KarvID, KarvPass, SundID, SundPass, FranID,
+        FranPass, FranUserID, FrankUserPass, IsCorporat);
+END //
+
+CREATE PROCEDURE spApplicationSettingsSelfAUMRec(IFAID INT, OTP INT)
+BEGIN
+    REPLACE INTO SelfAUMRec VALUES (IFAID, OTP);
 END //
 
 DELIMITER ;

@@ -1,0 +1,87 @@
+-- WMAdmin: the auto-import settings, one row an IFA.
+
+CREATE TABLE AutoImportSettings (
+    IFAID INT PRIMARY KEY,
+    AutoImpEmailID VARCHAR(300),
+    CamsAutoImpoPassword VARCHAR(300),
+    CamsAutoImpoPassword2 VARCHAR(300),
+    CamsAutoImpoPassword3 VARCHAR(300),
+    CamsAutoImpoPassword4 VARCHAR(300),
+    CamsAutoImpoPassword5 VARCHAR(300),
+    CamsAutoImpoPassword6 VARCHAR(300),
+    CamsAutoImpoPassword7 VARCHAR(300),
+    CamsAutoImpoPassword8 VARCHAR(300),
+    CamsAutoImpoPassword9 VARCHAR(300),
+    CamsAutoImpoPassword10 VARCHAR(300),
+    KarvAutoImpoPassword VARCHAR(300),
+    KarvAutoImpoPassword2 VARCHAR(300),
+    KarvAutoImpoPassword3 VARCHAR(300),
+    KarvAutoImpoPassword4 VARCHAR(300),
+    KarvAutoImpoPassword5 VARCHAR(300),
+    KarvAutoImpoPassword6 VARCHAR(300),
+    KarvAutoImpoPassword7 VARCHAR(300),
+    KarvAutoImpoPassword8 VARCHAR(300),
+    KarvAutoImpoPassword9 VARCHAR(300),
+    KarvAutoImpoPassword10 VARCHAR(300),
+    SundAutoImpoPassword VARCHAR(300),
+    SundAutoImpoPassword2 VARCHAR(300),
+    SundAutoImpoPassword3 VARCHAR(300),
+    SundAutoImpoPassword4 VARCHAR(300),
+    SundAutoImpoPassword5 VARCHAR(300),
+    SundAutoImpoPassword6 VARCHAR(300),
+    SundAutoImpoPassword7 VARCHAR(300),
+    SundAutoImpoPassword8 VARCHAR(300),
+    SundAutoImpoPassword9 VARCHAR(300),
+    SundAutoImpoPassword10 VARCHAR(300),
+    FranAutoImpoPassword VARCHAR(300),
+    FranAutoImpoPassword2 VARCHAR(300),
+    FranAutoImpoPassword3 VARCHAR(300),
+    FranAutoImpoPassword4 VARCHAR(300),
+    FranAutoImpoPassword5 VARCHAR(300),
+    FranAutoImpoPassword6 VARCHAR(300),
+    FranAutoImpoPassword7 VARCHAR(300),
+    FranAutoImpoPassword8 VARCHAR(300),
+    FranAutoImpoPassword9 VARCHAR(300),
+    FranAutoImpoPassword10 VARCHAR(300),
+    IsAutoCreaCust BOOL,
+    IsAutoCamsImport BOOL,
+    IsAutoKarvyImport BOOL,
+    IsAutoFrankImport BOOL,
+    IsAutoSundaramImport BOOL,
+    IsEnabledMF BOOL,
+    IsEnabledLI BOOL,
+    IsEnabledGI BOOL,
+    IsEnabledOTHI BOOL,
+    UserID INT
+);
+
+DELIMITER //
+
+CREATE PROCEDURE spApplicationSettingsAutoImportSave(
+    IFAID INT, AutoImpEmailID VARCHAR(300), CamsAutoImpoPassword VARCHAR(300), CamsAutoImpoPassword2 VARCHAR(300),
+    CamsAutoImpoPassword3 VARCHAR(300), CamsAutoImpoPassword4 VARCHAR(300), CamsAutoImpoPassword5 VARCHAR(300), CamsAutoImpoPassword6 VARCHAR(300),
+    CamsAutoImpoPassword7 VARCHAR(300), CamsAutoImpoPassword8 VARCHAR(300), CamsAutoImpoPassword9 VARCHAR(300), CamsAutoImpoPassword10 VARCHAR(300),
+    KarvAutoImpoPassword VARCHAR(300), KarvAutoImpoPassword2 VARCHAR(300), KarvAutoImpoPassword3 VARCHAR(300), KarvAutoImpoPassword4 VARCHAR(300),
+    KarvAutoImpoPassword5 VARCHAR(300), KarvAutoImpoPassword6 VARCHAR(300), KarvAutoImpoPassword7 VARCHAR(300), KarvAutoImpoPassword8 VARCHAR(300),
+    KarvAutoImpoPassword9 VARCHAR(300), KarvAutoImpoPassword10 VARCHAR(300), SundAutoImpoPassword VARCHAR(300), SundAutoImpoPassword2 VARCHAR(300),
+    SundAutoImpoPassword3 VARCHAR(300), SundAutoImpoPassword4 VARCHAR(300), SundAutoImpoPassword5 VARCHAR(300), SundAutoImpoPassword6 VARCHAR(300),
+    SundAutoImpoPassword7 VARCHAR(300), SundAutoImpoPassword8 VARCHAR(300), SundAutoImpoPassword9 VARCHAR(300), SundAutoImpoPassword10 VARCHAR(300),
+    FranAutoImpoPassword VARCHAR(300), FranAutoImpoPassword2 VARCHAR(300), FranAutoImpoPassword3 VARCHAR(300), FranAutoImpoPassword4 VARCHAR(300),
+    FranAutoImpoPassword5 VARCHAR(300), FranAutoImpoPassword6 VARCHAR(300), FranAutoImpoPassword7 VARCHAR(300), FranAutoImpoPassword8 VARCHAR(300),
+    FranAutoImpoPassword9 VARCHAR(300), FranAutoImpoPassword10 VARCHAR(300), IsAutoCreaCust BOOL, IsAutoCamsImport BOOL,
+    IsAutoKarvyImport BOOL, IsAutoFrankImport BOOL, IsAutoSundaramImport BOOL, IsEnabledMF BOOL,
+    IsEnabledLI BOOL, IsEnabledGI BOOL, IsEnabledOTHI BOOL, UserID INT)
+BEGIN
+    REPLACE INTO AutoImportSettings VALUES (
+    IFAID, AutoImpEmailID, CamsAutoImpoPassword, CamsAutoImpoPassword2, CamsAutoImpoPassword3, CamsAutoImpoPassword4,
+    CamsAutoImpoPassword5, CamsAutoImpoPassword6, CamsAutoImpoPassword7, CamsAutoImpoPassword8, CamsAutoImpoPassword9, CamsAutoImpoPassword10,
+    KarvAutoImpoPassword, KarvAutoImpoPassword2, KarvAutoImpoPassword3, KarvAutoImpoPassword4, KarvAutoImpoPassword5, KarvAutoImpoPassword6,
+    KarvAutoImpoPassword7, KarvAutoImpoPassword8, KarvAutoImpoPassword9, KarvAutoImpoPassword10, SundAutoImpoPassword, SundAutoImpoPassword2,
+    SundAutoImpoPassword3, SundAutoImpoPassword4, SundAutoImpoPassword5, SundAutoImpoPassword6, SundAutoImpoPassword7, SundAutoImpoPassword8,
+    SundAutoImpoPassword9, SundAutoImpoPassword10, FranAutoImpoPassword, FranAutoImpoPassword2, FranAutoImpoPassword3, FranAutoImpoPassword4,
+    FranAutoImpoPassword5, FranAutoImpoPassword6, FranAutoImpoPassword7, FranAutoImpoPassword8, FranAutoImpoPassword9, FranAutoImpoPassword10,
+    IsAutoCreaCust, IsAutoCamsImport, IsAutoKarvyImport, IsAutoFrankImport, IsAutoSundaramImport, IsEnabledMF,
+    IsEnabledLI, IsEnabledGI, IsEnabledOTHI, UserID);
+END //
+
+DELIMITER ;

@@ -170,14 +170,14 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
             try
             {
                 // Any table index that does not exist throws before anything is saved, so the
-                // DataSet needs at least seven tables.
+                // DataSet needs at least eight tables.
                 DataTable settingData = settingsData.Tables[0];
                 DataTable dtRiskProfile = settingsData.Tables[1];
                 DataTable dtGoalReco = settingsData.Tables[2];
                 DataTable dtAutoImport = settingsData.Tables[3];
                 DataTable dtWMDiscliamerSettings = settingsData.Tables[4];
                 DataTable dtExpirySettings = settingsData.Tables[5];
-                DataTable dtExpStatus = settingsData.Tables[6];
+                DataTable dtExpStatus = settingsData.Tables[7];
                 //Save default setting
                 foreach (DataRow drSetting in settingData.Rows)
                 {
@@ -471,8 +471,8 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
 
                 prmPram[0] = new SqlParameter("@IFAID", System.Data.SqlDbType.Int);
                 prmPram[1] = new SqlParameter("@OTP", System.Data.SqlDbType.Int);
-                // The rows for spApplicationSettingsSelfAUMRec come from table index 6.
-                // GetDefaultSettings names that table ARNExpiryGet.
+                // The rows for spApplicationSettingsSelfAUMRec come from table index 7, which
+                // GetDefaultSettings names SelfAUMRec.
                 foreach (DataRow drImportsettings in dtExpStatus.Rows)
                 {
                     prmPram[0].Value = drImportsettings["IFAID"];

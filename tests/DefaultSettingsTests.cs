@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold;
 using Bralerio.Shared.DataAccess;
 using SqlServerStandIn;
@@ -26,6 +27,36 @@ namespace BackEnd.Tests
                 dtSettings.Rows.Add(DBNull.Value, mastIDsAndValues[i], mastIDsAndValues[i + 1], userID);
             }
             return dtSettings;
+        }
+
+        /// <summary>
+        /// Adds a row with the named values to a table
+        /// </summary>
+        private static void AddRow(DataTable table, params object[] namesAndValues)
+        {
+            DataRow row = table.NewRow();
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+            {
+                row[(string)namesAndValues[i]] = namesAndValues[i + 1];
+            }
+            table.Rows.Add(row);
+        }
+
+        /// <summary>
+        /// Reads the bundle of a user and IFA, adds a row to each of its seven saved tables and
+        /// saves it
+        /// </summary>
+        private void SaveNewBundle(int userID, int ifaid)
+        {
+            DataSet dsSettings = settings.GetDefaultSettings(userID, 1, ifaid);
+            AddRow(dsSettings.Tables["DefaultSettings"], "SettMastID", 1, "SettValue", "dd/MM/yyyy", "UserID", userID, "IFAID", ifaid);
+            AddRow(dsSettings.Tables["RiskProfile"], "ProfMastID", 1, "Type", "Equity", "Conservative", 10m, "UserID", userID);
+            AddRow(dsSettings.Tables["GoalRecomendation"], "GoalMastID", 1, "FundType", "Debt", "GoalToYears", 5, "UserID", userID);
+            AddRow(dsSettings.Tables["AutoImportSettings"], "IFAID", ifaid, "AutoImpEmailID", "import@example.com", "IsEnabledMF", true, "UserID", userID);
+            AddRow(dsSettings.Tables["WMDisclaimerSettings"], "DiscType", ifaid.ToString(), "Disc", "Past returns");
+            AddRow(dsSettings.Tables["ARNExpiry"], "DistID", ifaid, "ExpiDateCAMS", new DateTime(2027, 3, 31), "CreaBy", userID, "CamsID", "C1");
+            AddRow(dsSettings.Tables["SelfAUMRec"], "IFAID", ifaid, "OTP", 1234);
+            settings.SaveSettings(dsSettings);
         }
 
         [Fact]
@@ -55,6 +86,48 @@ namespace BackEnd.Tests
             Assert.Equal("yyyy-MM-dd", dtRead.Rows[0]["SettValue"]);
             Assert.Equal(102, dtRead.Rows[0]["UserID"]);
             Assert.Equal("hi", settings.GetSettings(102, 2).Rows[0]["SettValue"]);
+        }
+
+        [Fact]
+        public void SaveSettingsOfABundleUpdatesEachSavedTable()
+        {
+            SaveNewBundle(201, 301);
+            DataSet dsSaved = settings.GetDefaultSettings(201, 1, 301);
+            dsSaved.Tables["DefaultSettings"].Rows[0]["SettValue"] = "yyyy-MM-dd";
+            dsSaved.Tables["RiskProfile"].Rows[0]["Conservative"] = 15m;
+            dsSaved.Tables["GoalRecomendation"].Rows[0]["FundType"] = "Equity";
+            dsSaved.Tables["AutoImportSettings"].Rows[0]["AutoImpEmailID"] = "new@example.com";
+            dsSaved.Tables["WMDisclaimerSettings"].Select("DiscType = '301'")[0]["Disc"] = "Changed";
+            dsSaved.Tables["ARNExpiry"].Rows[0]["CamsID"] = "C2";
+            dsSaved.Tables["SelfAUMRec"].Rows[0]["OTP"] = 4321;
+            settings.SaveSettings(dsSaved);
+
+            DataSet dsRead = settings.GetDefaultSettings(201, 1, 301);
+            Assert.Equal("yyyy-MM-dd", ((DataRow)Assert.Single(dsRead.Tables["DefaultSettings"].Rows))["SettValue"]);
+            Assert.Equal(15m, ((DataRow)Assert.Single(dsRead.Tables["RiskProfile"].Rows))["Conservative"]);
+            Assert.Equal("Equity", ((DataRow)Assert.Single(dsRead.Tables["GoalRecomendation"].Rows))["FundType"]);
+            Assert.Equal("new@example.com", dsRead.Tables["AutoImportSettings"].Rows[0]["AutoImpEmailID"]);
+            Assert.Equal("Changed", dsRead.Tables["WMDisclaimerSettings"].Select("DiscType = '301'")[0]["Disc"]);
+            Assert.Equal("C2", dsRead.Tables["ARNExpiry"].Rows[0]["CamsID"]);
+            Assert.Equal(4321, dsRead.Tables["SelfAUMRec"].Rows[0]["OTP"]);
+        }
+
+        [Fact]
+        public void GetDefaultSettingsGivesTheUsersAndIFAsRowsInNamedTables()
+        {
+            SaveNewBundle(202, 302);
+            SaveNewBundle(203, 303);
+
+            DataSet dsRead = settings.GetDefaultSettings(202, 1, 302);
+            string[] names = { "DefaultSettings", "RiskProfile", "GoalRecomendation", "AutoImportSettings", "WMDisclaimerSettings", "ARNExpiry", "ARNExpiryGet", "SelfAUMRec" };
+            Assert.Equal(names, dsRead.Tables.Cast<DataTable>().Select(table => table.TableName));
+            Assert.Equal(302, ((DataRow)Assert.Single(dsRead.Tables["DefaultSettings"].Rows))["IFAID"]);
+            Assert.Equal(202, ((DataRow)Assert.Single(dsRead.Tables["RiskProfile"].Rows))["UserID"]);
+            Assert.Equal(202, ((DataRow)Assert.Single(dsRead.Tables["GoalRecomendation"].Rows))["UserID"]);
+            Assert.Equal(true, ((DataRow)Assert.Single(dsRead.Tables["AutoImportSettings"].Rows))["IsEnabledMF"]);
+            Assert.Equal(302, ((DataRow)Assert.Single(dsRead.Tables["ARNExpiry"].Rows))["DistID"]);
+            Assert.Equal(new DateTime(2027, 3, 31), ((DataRow)Assert.Single(dsRead.Tables["ARNExpiryGet"].Rows))["ExpiDateCAMS"]);
+            Assert.Equal(302, ((DataRow)Assert.Single(dsRead.Tables["SelfAUMRec"].Rows))["IFAID"]);
         }
     }
 }
