@@ -68,6 +68,22 @@ CREATE TABLE SelfAUMRec (
     OTP INT
 );
 
+CREATE TABLE GreetingsSettings (
+    GreeSettID INT AUTO_INCREMENT PRIMARY KEY,
+    GreeGallID INT,
+    FromAge SMALLINT,
+    ToAge SMALLINT,
+    Gender VARCHAR(10),
+    ImagePath VARCHAR(500),
+    UserID INT
+);
+
+CREATE TABLE GreetingsHeaderFooter (
+    GreeHeader TEXT,
+    GreeFooter TEXT,
+    UserID INT
+);
+
 DELIMITER //
 
 CREATE PROCEDURE spApplicationSettingsGet(appID INT, userID INT, IFAID INT)
@@ -134,6 +150,38 @@ END //
 CREATE PROCEDURE spApplicationSettingsSelfAUMRec(IFAID INT, OTP INT)
 BEGIN
     REPLACE INTO SelfAUMRec VALUES (IFAID, OTP);
+END //
+
+CREATE PROCEDURE spGreetingsGet()
+BEGIN
+    SELECT g.*, 0 AS RowStatus FROM GreetingsSettings g ORDER BY g.GreeSettID;
+END //
+
+CREATE PROCEDURE spGreetingsSave(GreeSettID INT, GreeGallID INT, FromAge SMALLINT, ToAge SMALLINT, Gender VARCHAR(10),
+    ImagePath VARCHAR(500), UserID SMALLINT)
+BEGIN
+    IF GreeSettID = 0 THEN
+        INSERT INTO GreetingsSettings VALUES (NULL, GreeGallID, FromAge, ToAge, Gender, ImagePath, UserID);
+    ELSE
+        UPDATE GreetingsSettings g SET g.GreeGallID = GreeGallID, g.FromAge = FromAge, g.ToAge = ToAge, g.Gender = Gender,
+            g.ImagePath = ImagePath, g.UserID = UserID WHERE g.GreeSettID = GreeSettID;
+    END IF;
+END //
+
+CREATE PROCEDURE spGreetingsDelete(GreeSettID INT)
+BEGIN
+    DELETE FROM GreetingsSettings WHERE GreetingsSettings.GreeSettID = GreeSettID;
+END //
+
+CREATE PROCEDURE spGreetingsHeaderFooter(GreeHeader TEXT, GreeFooter TEXT, UserID INT)
+BEGIN
+    DELETE FROM GreetingsHeaderFooter;
+    INSERT INTO GreetingsHeaderFooter VALUES (GreeHeader, GreeFooter, UserID);
+END //
+
+CREATE PROCEDURE spGreetingsHeaderFooterGet()
+BEGIN
+    SELECT h.GreeHeader, h.GreeFooter FROM GreetingsHeaderFooter h;
 END //
 
 DELIMITER ;

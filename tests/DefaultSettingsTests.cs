@@ -2,15 +2,14 @@ using System;
 using System.Data;
 using System.Linq;
 using Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold;
-using Bralerio.Shared.DataAccess;
-using SqlServerStandIn;
 using Xunit;
+using static BackEnd.Tests.TestDatabase;
 
 namespace BackEnd.Tests
 {
     public class DefaultSettingsTests
     {
-        private DefaultSettings settings = new DefaultSettings(new DataLib(MariaDBFactory.Instance, MariaDBFactory.ConnectionString, "VMGold"));
+        private DefaultSettings settings = new DefaultSettings(TestDatabase.DataLib());
 
         /// <summary>
         /// A new settings table with one unsaved row a setting master id and value pair
@@ -27,19 +26,6 @@ namespace BackEnd.Tests
                 dtSettings.Rows.Add(DBNull.Value, mastIDsAndValues[i], mastIDsAndValues[i + 1], userID);
             }
             return dtSettings;
-        }
-
-        /// <summary>
-        /// Adds a row with the named values to a table
-        /// </summary>
-        private static void AddRow(DataTable table, params object[] namesAndValues)
-        {
-            DataRow row = table.NewRow();
-            for (int i = 0; i < namesAndValues.Length; i += 2)
-            {
-                row[(string)namesAndValues[i]] = namesAndValues[i + 1];
-            }
-            table.Rows.Add(row);
         }
 
         /// <summary>
