@@ -84,6 +84,57 @@ CREATE TABLE GreetingsHeaderFooter (
     UserID INT
 );
 
+CREATE TABLE IntiTypeDeta (
+    IntiTypeDetaID INT PRIMARY KEY,
+    IntiTypeMastID INT NOT NULL,
+    AppID INT NOT NULL,
+    MailSubj VARCHAR(500),
+    MailBody TEXT,
+    SMSText VARCHAR(1000),
+    NotiText VARCHAR(1000)
+);
+
+INSERT INTO IntiTypeDeta VALUES
+    (1, 1, 1, 'Happy birthday', 'Dear client, we wish you a happy birthday.', 'Happy birthday!', 'Happy birthday!'),
+    (2, 2, 1, 'SIP due', 'Dear client, your SIP instalment is due.', 'Your SIP instalment is due.', 'SIP due'),
+    (3, 2, 2, 'Premium due', 'Dear client, your premium is due.', 'Your premium is due.', 'Premium due');
+
+CREATE TABLE IntiMessDeta (
+    IntiMessDetaID INT AUTO_INCREMENT PRIMARY KEY,
+    IntiTypeMastID INT,
+    IntiTypeDetaID INT,
+    MailSubj VARCHAR(500),
+    MailBody TEXT,
+    SMSText VARCHAR(1000),
+    NotiText VARCHAR(1000),
+    ModiBy INT
+);
+
+CREATE TABLE ScheduledIntimations (
+    ScheIntiID INT AUTO_INCREMENT PRIMARY KEY,
+    GrouID INT,
+    IntiTypeDetaID INT,
+    SendValue VARCHAR(100),
+    Email INT,
+    SMS INT,
+    Notifications INT,
+    ModiBy INT,
+    Selected INT,
+    EmaiServType INT,
+    IncludeECS INT,
+    IncludeMonthly INT,
+    SenderEmailID VARCHAR(200),
+    IncludePoliWise INT NOT NULL
+);
+
+CREATE TABLE ScheduledIntimationsRepoOptions (
+    GrouID INT,
+    IntiTypeDetaID INT,
+    RepoOptiID SMALLINT,
+    RepoValue VARCHAR(100),
+    ModiBy INT
+);
+
 DELIMITER //
 
 CREATE PROCEDURE spApplicationSettingsGet(appID INT, userID INT, IFAID INT)
@@ -182,6 +233,70 @@ END //
 CREATE PROCEDURE spGreetingsHeaderFooterGet()
 BEGIN
     SELECT h.GreeHeader, h.GreeFooter FROM GreetingsHeaderFooter h;
+END //
+
+-- With reset NULL, IntiTempID is an application and its templates come back; else IntiTempID is
+-- a template. Each template gives its saved message, or its default text where none is saved
+-- or reset is true.
+CREATE PROCEDURE spIntiTemplateGet(IntiTempID INT, reset BOOL)
+BEGIN
+    SELECT IFNULL(m.IntiMessDetaID, 0) AS IntiMessDetaID, t.IntiTypeMastID, t.IntiTypeDetaID,
+        IF(reset, t.MailSubj, IFNULL(m.MailSubj, t.MailSubj)) AS MailSubj,
+        IF(reset, t.MailBody, IFNULL(m.MailBody, t.MailBody)) AS MailBody,
+        IF(reset, t.SMSText, IFNULL(m.SMSText, t.SMSText)) AS SMSText,
+        IF(reset, t.NotiText, IFNULL(m.NotiText, t.NotiText)) AS NotiText, IFNULL(m.ModiBy, 0) AS ModiBy
+    FROM IntiTypeDeta t LEFT JOIN IntiMessDeta m ON m.IntiTypeDetaID = t.IntiTypeDetaID
+    WHERE IF(reset IS NULL, t.AppID, t.IntiTypeDetaID) = IntiTempID ORDER BY t.IntiTypeDetaID;
+END //
+
+CREATE PROCEDURE spIntiTemplateSave(IntiMessDetaID INT, IntiTypeMastID INT, IntiTypeDetaID INT, MailSubj VARCHAR(500),
+    MailBody TEXT, SMSText VARCHAR(1000), NotiText VARCHAR(1000), ModiBy INT)
+BEGIN
+    IF IntiMessDetaID = 0 THEN
+        INSERT INTO IntiMessDeta VALUES (NULL, IntiTypeMastID, IntiTypeDetaID, MailSubj, MailBody, SMSText, NotiText, ModiBy);
+    ELSE
+        UPDATE IntiMessDeta m SET m.MailSubj = MailSubj, m.MailBody = MailBody, m.SMSText = SMSText, m.NotiText = NotiText,
+            m.ModiBy = ModiBy WHERE m.IntiMessDetaID = IntiMessDetaID;
+    END IF;
+END //
+
+CREATE PROCEDURE spScheduledIntimationsGet(GrouID INT)
+BEGIN
+    SELECT s.*, 0 AS IsCopied FROM ScheduledIntimations s WHERE s.GrouID = GrouID ORDER BY s.ScheIntiID;
+    SELECT o.GrouID, o.IntiTypeDetaID, o.RepoOptiID, o.RepoValue, 1 AS OptiValue, 1 AS IsValid
+    FROM ScheduledIntimationsRepoOptions o WHERE o.GrouID = GrouID;
+END //
+
+CREATE PROCEDURE spScheduledIntimationsSave(ScheIntiID INT, GrouID INT, IntiTypeDetaID INT, SendValue VARCHAR(100), Email INT,
+    SMS INT, Notifications INT, ModiBy INT, Selected INT, EmaiServType INT, IncludeECS INT, IncludeMonthly INT,
+    SenderEmailID VARCHAR(200), IncludePoliWise INT)
+BEGIN
+    IF ScheIntiID = 0 THEN
+        INSERT INTO ScheduledIntimations VALUES (NULL, GrouID, IntiTypeDetaID, SendValue, Email, SMS, Notifications, ModiBy,
+            Selected, EmaiServType, IncludeECS, IncludeMonthly, SenderEmailID, IFNULL(IncludePoliWise, 0));
+    ELSE
+        UPDATE ScheduledIntimations s SET s.GrouID = GrouID, s.IntiTypeDetaID = IntiTypeDetaID, s.SendValue = SendValue,
+            s.Email = Email, s.SMS = SMS, s.Notifications = Notifications, s.ModiBy = ModiBy, s.Selected = Selected,
+            s.EmaiServType = EmaiServType, s.IncludeECS = IncludeECS, s.IncludeMonthly = IncludeMonthly,
+            s.SenderEmailID = SenderEmailID, s.IncludePoliWise = IFNULL(IncludePoliWise, s.IncludePoliWise)
+        WHERE s.ScheIntiID = ScheIntiID;
+    END IF;
+END //
+
+CREATE PROCEDURE spScheduledIntimationsDelete(GrouID INT)
+BEGIN
+    DELETE FROM ScheduledIntimations WHERE ScheduledIntimations.GrouID = GrouID;
+END //
+
+CREATE PROCEDURE spScheduledIntimationsRepoOptionDelete(GrouID INT)
+BEGIN
+    DELETE FROM ScheduledIntimationsRepoOptions WHERE ScheduledIntimationsRepoOptions.GrouID = GrouID;
+END //
+
+CREATE PROCEDURE spScheduledIntimationsRepoOptionsSave(GrouID INT, IntiTypeDetaID INT, RepoOptiID SMALLINT, ModiBy INT,
+    RepoValue VARCHAR(100))
+BEGIN
+    INSERT INTO ScheduledIntimationsRepoOptions VALUES (GrouID, IntiTypeDetaID, RepoOptiID, RepoValue, ModiBy);
 END //
 
 DELIMITER ;
