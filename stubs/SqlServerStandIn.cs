@@ -111,15 +111,17 @@ namespace SqlServerStandIn
         {
             Match procedure = Regex.Match(CommandText, @"^\s*(?:EXECUTE\s+)?(\w+)\.\w+\.(\w+)\s*(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             MySqlCommand call = new MySqlCommand("", (MySqlConnection)Connection);
-            MySqlCommand lookup = new MySqlCommand("SELECT PARAMETER_NAME FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = @db AND SPECIFIC_NAME = @proc AND ROUTINE_TYPE = 'PROCEDURE' ORDER BY ORDINAL_POSITION", call.Connection);
-            lookup.Parameters.AddWithValue("@db", procedure.Groups[1].Value);
-            lookup.Parameters.AddWithValue("@proc", procedure.Groups[2].Value);
             List<string> names = new List<string>();
-            using (MySqlDataReader reader = lookup.ExecuteReader())
+            using (MySqlCommand lookup = new MySqlCommand("SELECT PARAMETER_NAME FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = @db AND SPECIFIC_NAME = @proc AND ROUTINE_TYPE = 'PROCEDURE' ORDER BY ORDINAL_POSITION", call.Connection))
             {
-                while (reader.Read())
+                lookup.Parameters.AddWithValue("@db", procedure.Groups[1].Value);
+                lookup.Parameters.AddWithValue("@proc", procedure.Groups[2].Value);
+                using (MySqlDataReader reader = lookup.ExecuteReader())
                 {
-                    names.Add(reader.GetString(0));
+                    while (reader.Read())
+                    {
+                        names.Add(reader.GetString(0));
+                    }
                 }
             }
             MatchCollection written = Regex.Matches(procedure.Groups[3].Value, @"'(?:[^']|'')*'|[^,\s]+");
@@ -127,23 +129,18 @@ namespace SqlServerStandIn
             for (int i = 0; i < names.Count; i++)
             {
                 string argument = CommandType == CommandType.StoredProcedure ? "@" + names[i] : i < written.Count ? written[i].Value : "NULL";
-                object value = DBNull.Value;
                 if (argument.StartsWith("'"))
                 {
-                    value = argument.Substring(1, argument.Length - 2).Replace("''", "'");
+                    call.Parameters.AddWithValue("@p" + i, argument.Substring(1, argument.Length - 2).Replace("''", "'"));
+                    argument = "@p" + i;
                 }
                 else if (argument.StartsWith("@"))
                 {
                     int index = parameters.IndexOf(argument);
-                    value = index < 0 ? DBNull.Value : parameters[index].Value ?? DBNull.Value;
+                    call.Parameters.AddWithValue("@p" + i, index < 0 ? DBNull.Value : parameters[index].Value ?? DBNull.Value);
+                    argument = "@p" + i;
                 }
-                else
-                {
-                    arguments.Add(argument);
-                    continue;
-                }
-                call.Parameters.AddWithValue("@p" + i, value);
-                arguments.Add("@p" + i);
+                arguments.Add(argument);
             }
             call.CommandText = "CALL " + procedure.Groups[1].Value + "." + procedure.Groups[2].Value + "(" + string.Join(",", arguments) + ")";
             return call;
