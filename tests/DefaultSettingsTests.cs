@@ -12,7 +12,7 @@ namespace BackEnd.Tests
         private DefaultSettings settings = new DefaultSettings(TestDatabase.DataLib());
 
         /// <summary>
-        /// A new settings table with one unsaved row a setting master id and value pair
+        /// A new settings table with an unsaved row for each setting master id and value pair
         /// </summary>
         private static DataTable NewSettings(int userID, params object[] mastIDsAndValues)
         {
