@@ -145,10 +145,9 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
                     prmParam[2] = new SqlParameter("@UserID", System.Data.SqlDbType.Int);
                     prmParam[0].Value = System.Convert.ToString(dtGreeHF.Rows[0]["GreeHeader"]);
                     prmParam[1].Value = System.Convert.ToString(dtGreeHF.Rows[0]["GreeFooter"]);
-                    // The user id comes from the first image row, so saving a header or footer
-                    // needs at least one image row. With an empty image table this line throws an
-                    // index exception.
-                    prmParam[2].Value = System.Convert.ToInt32(dtGreeImage.Rows[0]["UserID"]);
+                    // The user id comes from the first image row. With no image rows the header
+                    // and footer are saved with no user id.
+                    prmParam[2].Value = dtGreeImage.Rows.Count > 0 ? (object)System.Convert.ToInt32(dtGreeImage.Rows[0]["UserID"]) : DBNull.Value;
                     dataLibrary.ExecuteNonQuery(CommandType.Text, strSql, prmParam);
 
 

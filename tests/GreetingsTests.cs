@@ -60,13 +60,15 @@ namespace BackEnd.Tests
         [Fact]
         public void GetGreeHFDataGivesTheHeaderAndFooterLastSaved()
         {
-            foreach (string header in new[] { "Old header", "Dear 'client'," })
-            {
-                DataSet dsRules = GetOwnRules();
-                AddRow(dsRules.Tables[0], "GreeGallID", 1, "FromAge", 60, "ToAge", 99, "Gender", "A", "ImagePath", "senior.jpg", "UserID", 402);
-                dsRules.Tables[1].Rows.Add(header, "Regards");
-                greetings.SaveData(dsRules);
-            }
+            DataSet dsRules = GetOwnRules();
+            AddRow(dsRules.Tables[0], "GreeGallID", 1, "FromAge", 60, "ToAge", 99, "Gender", "A", "ImagePath", "senior.jpg", "UserID", 402);
+            dsRules.Tables[1].Rows.Add("Old header", "Regards");
+            greetings.SaveData(dsRules);
+
+            // A header and footer saved with no image rules replaces the last ones too
+            dsRules.Tables[0].Clear();
+            dsRules.Tables[1].Rows[0]["GreeHeader"] = "Dear 'client',";
+            greetings.SaveData(dsRules);
 
             DataRow drGreeHF = (DataRow)Assert.Single(greetings.GetGreeHFData().Rows);
             Assert.Equal("Dear 'client',", drGreeHF["GreeHeader"]);
