@@ -175,7 +175,7 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
                 DataTable dtRiskProfile = settingsData.Tables[1];
                 DataTable dtGoalReco = settingsData.Tables[2];
                 DataTable dtAutoImport = settingsData.Tables[3];
-                DataTable dtWMDiscliamerSettings = settingsData.Tables[4];
+                DataTable dtWMDisclaimerSettings = settingsData.Tables[4];
                 DataTable dtExpirySettings = settingsData.Tables[5];
                 DataTable dtExpStatus = settingsData.Tables[7];
                 //Save default setting
@@ -413,7 +413,7 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
                 // @DiscType is limited to four characters. @Disc uses the Text type, so the
                 // disclaimer body has no fixed length limit here.
                 prmPram[1] = new SqlParameter("@Disc", System.Data.SqlDbType.Text);
-                foreach (DataRow drImportsettings in dtWMDiscliamerSettings.Rows)
+                foreach (DataRow drImportsettings in dtWMDisclaimerSettings.Rows)
                 {
                     prmPram[0].Value = drImportsettings["DiscType"];
                     prmPram[1].Value = drImportsettings["Disc"];
