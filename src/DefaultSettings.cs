@@ -177,7 +177,7 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
                 DataTable dtAutoImport = settingsData.Tables[3];
                 DataTable dtWMDisclaimerSettings = settingsData.Tables[4];
                 DataTable dtExpirySettings = settingsData.Tables[5];
-                DataTable dtExpStatus = settingsData.Tables[7];
+                DataTable dtSelfAUMRec = settingsData.Tables[7];
                 //Save default setting
                 foreach (DataRow drSetting in settingData.Rows)
                 {
@@ -413,10 +413,10 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
                 // @DiscType is limited to four characters. @Disc uses the Text type, so the
                 // disclaimer body has no fixed length limit here.
                 prmPram[1] = new SqlParameter("@Disc", System.Data.SqlDbType.Text);
-                foreach (DataRow drImportsettings in dtWMDisclaimerSettings.Rows)
+                foreach (DataRow drDisclaimer in dtWMDisclaimerSettings.Rows)
                 {
-                    prmPram[0].Value = drImportsettings["DiscType"];
-                    prmPram[1].Value = drImportsettings["Disc"];
+                    prmPram[0].Value = drDisclaimer["DiscType"];
+                    prmPram[1].Value = drDisclaimer["Disc"];
                     dataLibrary.ExecuteNonQuery(CommandType.StoredProcedure, strSql, prmPram);
                 }
 
@@ -440,27 +440,27 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
                 prmPram[10] = new SqlParameter("@FranUserID", System.Data.SqlDbType.VarChar, 250);
                 prmPram[11] = new SqlParameter("@FrankUserPass", System.Data.SqlDbType.VarChar, 250);
                 prmPram[12] = new SqlParameter("@IsCorporat", System.Data.SqlDbType.Bit);
-                foreach (DataRow drImportsettings in dtExpirySettings.Rows)
+                foreach (DataRow drExpirySettings in dtExpirySettings.Rows)
                 {
-                    prmPram[0].Value = drImportsettings["DistID"];
+                    prmPram[0].Value = drExpirySettings["DistID"];
                     // ExpiDateCAMS is sent as SmallDateTime, which only covers the years 1900 to
                     // 2079. A value outside that range fails on the server.
-                    prmPram[1].Value = drImportsettings["ExpiDateCAMS"];
+                    prmPram[1].Value = drExpirySettings["ExpiDateCAMS"];
                     // @UserID is taken from the CreaBy column of this table, not from a UserID
                     // column.
-                    prmPram[2].Value = drImportsettings["CreaBy"];
-                    prmPram[3].Value = drImportsettings["CamsID"];
-                    prmPram[4].Value = drImportsettings["KarvID"];
-                    prmPram[5].Value = drImportsettings["KarvPass"];
-                    prmPram[6].Value = drImportsettings["SundID"];
-                    prmPram[7].Value = drImportsettings["SundPass"];
-                    prmPram[8].Value = drImportsettings["FranID"];
-                    prmPram[9].Value = drImportsettings["FranPass"];
-                    prmPram[10].Value = drImportsettings["FranUserID"];
+                    prmPram[2].Value = drExpirySettings["CreaBy"];
+                    prmPram[3].Value = drExpirySettings["CamsID"];
+                    prmPram[4].Value = drExpirySettings["KarvID"];
+                    prmPram[5].Value = drExpirySettings["KarvPass"];
+                    prmPram[6].Value = drExpirySettings["SundID"];
+                    prmPram[7].Value = drExpirySettings["SundPass"];
+                    prmPram[8].Value = drExpirySettings["FranID"];
+                    prmPram[9].Value = drExpirySettings["FranPass"];
+                    prmPram[10].Value = drExpirySettings["FranUserID"];
                     // The @FrankUserPass parameter gets its value from the FranUserPassword
                     // column.
-                    prmPram[11].Value = drImportsettings["FranUserPassword"];
-                    prmPram[12].Value = drImportsettings["IsCorporat"];
+                    prmPram[11].Value = drExpirySettings["FranUserPassword"];
+                    prmPram[12].Value = drExpirySettings["IsCorporat"];
                     dataLibrary.ExecuteNonQuery(CommandType.StoredProcedure, strSql, prmPram);
                 }
 
@@ -473,11 +473,11 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
                 prmPram[1] = new SqlParameter("@OTP", System.Data.SqlDbType.Int);
                 // The rows for spApplicationSettingsSelfAUMRec come from table index 7, which
                 // GetDefaultSettings names SelfAUMRec.
-                foreach (DataRow drImportsettings in dtExpStatus.Rows)
+                foreach (DataRow drSelfAUMRec in dtSelfAUMRec.Rows)
                 {
-                    prmPram[0].Value = drImportsettings["IFAID"];
+                    prmPram[0].Value = drSelfAUMRec["IFAID"];
                     // OTP is sent as Int, so the column must convert to an integer or be DBNull.
-                    prmPram[1].Value = drImportsettings["OTP"];
+                    prmPram[1].Value = drSelfAUMRec["OTP"];
                     dataLibrary.ExecuteNonQuery(CommandType.StoredProcedure, strSql, prmPram);
                 }
             }
