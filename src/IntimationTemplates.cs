@@ -241,11 +241,11 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
             string scheID = "";
             int iModiBy = 0;
             DataTable IntimationTable = null;
-            DataTable InimationReportOptions = null;            
+            DataTable IntimationReportOptions = null;            
             try
             {
                 IntimationTable = settingsData.Tables[0];
-                InimationReportOptions = settingsData.Tables[1];
+                IntimationReportOptions = settingsData.Tables[1];
                 if (IntimationTable.Rows.Count > 0)
                 {
                     if (Convert.ToString(IntimationTable.Rows[0]["IsCopied"]) == "1")
@@ -266,12 +266,12 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold
                     dataLibrary.ExecuteNonQuery(CommandType.Text, commandText); 
                 }
                 #region "Report Options Insert"
-                if (InimationReportOptions.Rows.Count > 0)
+                if (IntimationReportOptions.Rows.Count > 0)
                 {
-                    strExec = "EXECUTE " + DBSettings.CommonDBName(dataLibrary.DBInUse) + "." + DBSettings.DBObjectOwner + ".spScheduledIntimationsRepoOptionDelete '" + SqlLiteral.Quote(InimationReportOptions.Rows[0]["GrouID"]) + "'";
+                    strExec = "EXECUTE " + DBSettings.CommonDBName(dataLibrary.DBInUse) + "." + DBSettings.DBObjectOwner + ".spScheduledIntimationsRepoOptionDelete '" + SqlLiteral.Quote(IntimationReportOptions.Rows[0]["GrouID"]) + "'";
                     dataLibrary.ExecuteNonQuery(CommandType.Text, strExec);
 
-                    foreach (DataRow drRepoOpti in InimationReportOptions.Select("IsValid=1"))
+                    foreach (DataRow drRepoOpti in IntimationReportOptions.Select("IsValid=1"))
                     {
                         if (Convert.ToBoolean(drRepoOpti["OptiValue"]))
                         {
